@@ -66,11 +66,12 @@ namespace DiskLight {
 
 					sampleCount++;
 
-					// Every tenth sample pushes averages to the labels through Invoke, since the
-					// labels belong to the form's thread.
+					// Every tenth sample pushes averages to the labels through BeginInvoke, since the
+					// labels belong to the form's thread; it does not wait for that thread while
+					// syncLock is held, or Exit, waiting for syncLock there, would deadlock.
 					if ((sampleCount % 10) == 0) {
 						if (!this.IsDisposed) {
-							this.Invoke(new UpdateStatsDelegate(UpdateStatsToForm));
+							this.BeginInvoke(new UpdateStatsDelegate(UpdateStatsToForm));
 						}
 					}
 				}
@@ -79,20 +80,23 @@ namespace DiskLight {
 
 		private void UpdateStatsToForm() {
 			// The sampleCount check prevents division by zero. Counters reset only after a
-			// successful update, so skipped updates widen the averaging window.
-			if (ShowInTaskbar && sampleCount > 0) {
-				// P02 multiplies by 100, so the sum is scaled to a fraction first: 250 over 10
-				// samples gives 0.25, shown as "25.00 %".
-				lblIdlePercent.Text = "Disk Usage: " + String.Format("{0:P02}", ((cumulativeIdlePercent / 100) / sampleCount));
-				lblRead.Text = "Read Bytes/sec: " + String.Format("{0:N}", (cumulativeReadBytes / sampleCount));
-				lblWrite.Text = "Write Bytes/sec: " + String.Format("{0:N}", (cumulativeWriteBytes / sampleCount));
-				lblQueueLength.Text = "Disk Queue Length: " + String.Format("{0:N}", diskQueueLength);
+			// successful update, so skipped updates widen the averaging window. syncLock keeps
+			// the sampler from changing the counters while they are read and reset.
+			lock (syncLock) {
+				if (ShowInTaskbar && sampleCount > 0) {
+					// P02 multiplies by 100, so the sum is scaled to a fraction first: 250 over 10
+					// samples gives 0.25, shown as "25.00 %".
+					lblIdlePercent.Text = "Disk Usage: " + String.Format("{0:P02}", ((cumulativeIdlePercent / 100) / sampleCount));
+					lblRead.Text = "Read Bytes/sec: " + String.Format("{0:N}", (cumulativeReadBytes / sampleCount));
+					lblWrite.Text = "Write Bytes/sec: " + String.Format("{0:N}", (cumulativeWriteBytes / sampleCount));
+					lblQueueLength.Text = "Disk Queue Length: " + String.Format("{0:N}", diskQueueLength);
 
-				// reset counters
-				sampleCount = 0;
-				cumulativeWriteBytes = 0;
-				cumulativeReadBytes = 0;
-				cumulativeIdlePercent = 0;
+					// reset counters
+					sampleCount = 0;
+					cumulativeWriteBytes = 0;
+					cumulativeReadBytes = 0;
+					cumulativeIdlePercent = 0;
+				}
 			}
 		}
 
@@ -113,6 +117,10 @@ namespace DiskLight {
 					}
 					monitor = null;
 				}
+
+				// Takes the icon out of the tray while the message loop still runs; the designer's
+				// container does not always hold it, and its finalizer would do it too late.
+				diskLightNotifyIcon.Dispose();
 
 				Close();
 				Dispose();

@@ -87,6 +87,16 @@ namespace DiskLight.Tests {
 			});
 		}
 
+		[Fact]
+		public void ExitEndsTheFormWhileSamplesArrive() {
+			RunForm(form => {
+				// The form's thread stays busy while the tenth sample arrives, as when Exit is chosen.
+				Thread.Sleep(1500);
+				Field<ToolStripMenuItem>(form, "exitMenuItem").PerformClick();
+				Assert.True(form.IsDisposed);
+			});
+		}
+
 		/// <summary>
 		/// Shows the form as Program does, on a thread of its own, runs the job on that thread and
 		/// ends the form through its Exit menu item; fails if that takes longer than 20 seconds.
