@@ -20,7 +20,7 @@ namespace DiskLight {
 		private int sampleCount = 0;
 		private float cumulativeReadBytes = 0;
 		private float cumulativeWriteBytes = 0;
-		private float cumulativeIdlePercent = 0;
+		private float cumulativeUsagePercent = 0;
 		private int diskQueueLength = 0;
 
 		private DiskUsageMonitor.DiskUsageResultHander resultHandler = null;
@@ -60,7 +60,7 @@ namespace DiskLight {
 
 					cumulativeReadBytes += stats.readBytesPerSec;
 					cumulativeWriteBytes += stats.writeBytesPerSec;
-					cumulativeIdlePercent += stats.diskUsagePercent;
+					cumulativeUsagePercent += stats.diskUsagePercent;
 					// Queue length is the latest sample, not an average.
 					diskQueueLength = stats.diskQueueLength;
 
@@ -86,7 +86,7 @@ namespace DiskLight {
 				if (ShowInTaskbar && sampleCount > 0) {
 					// P02 multiplies by 100, so the sum is scaled to a fraction first: 250 over 10
 					// samples gives 0.25, shown as "25.00 %".
-					lblIdlePercent.Text = "Disk Usage: " + String.Format("{0:P02}", ((cumulativeIdlePercent / 100) / sampleCount));
+					lblIdlePercent.Text = "Disk Usage: " + String.Format("{0:P02}", ((cumulativeUsagePercent / 100) / sampleCount));
 					lblRead.Text = "Read Bytes/sec: " + String.Format("{0:N}", (cumulativeReadBytes / sampleCount));
 					lblWrite.Text = "Write Bytes/sec: " + String.Format("{0:N}", (cumulativeWriteBytes / sampleCount));
 					lblQueueLength.Text = "Disk Queue Length: " + String.Format("{0:N}", diskQueueLength);
@@ -95,7 +95,7 @@ namespace DiskLight {
 					sampleCount = 0;
 					cumulativeWriteBytes = 0;
 					cumulativeReadBytes = 0;
-					cumulativeIdlePercent = 0;
+					cumulativeUsagePercent = 0;
 				}
 			}
 		}
